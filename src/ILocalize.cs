@@ -1,0 +1,9 @@
+using System.Globalization;
+
+namespace Selbetra
+{
+	public interface ILocalize {
+		CultureInfo GetCurrentCultureInfo();
+		void SetLocale (CultureInfo ci);
+	}
+}

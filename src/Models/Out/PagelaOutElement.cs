@@ -1,0 +1,11 @@
+using Selbetra.Models.Objects;
+
+namespace Selbetra.Models.Out
+{
+	/// <summary>
+	/// Prayer list entry; same fields as Pagela.
+	/// </summary>
+	public class PagelaOutElement : Pagela
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace Selbetra.Platform
+{
+    public interface ILocation
+    {
+        double Latitude { get; set; }
+        double Longitude { get; set; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Selbetra.Views
+{
+	public enum ShapeType { Box, Circle, CircleIndicator }
+}
