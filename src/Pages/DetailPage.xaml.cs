@@ -110,7 +110,7 @@ namespace Selbetra.Pages
             Ecclesia ecclesia;
             // The tapped card holds the counterpart type, so the saint and the church come from
             // opposite sources depending on the tab.
-            if (this.ViewModel.Counterpart == SelbetraTab.Churches)
+            if (this.ViewModel.Counterpart == HolyObjectType.Saint)
             {
                 sanctus = ((IHolyObjectPresentation)(sender as BindableObject).BindingContext).Sanctify();
                 ecclesia = this.ViewModel.Subject.AedificaboEcclesiam();
@@ -140,7 +140,7 @@ namespace Selbetra.Pages
             }
         }
 
-        public async Task DidTapSubject(object sender, EventArgs args) 
+        public async void DidTapSubject(object sender, EventArgs args) 
         {
             // Senders that are not views are ignored, because the new page's subject is read from
             // the sender's BindingContext.

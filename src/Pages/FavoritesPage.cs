@@ -84,7 +84,7 @@ namespace Selbetra.Pages
         /// This is wired to the card's CardTouched event in the XAML and opens the same detail page
         /// as lighting a candle.
         /// </summary>
-        public async Task DidTapFavorite(object sender, EventArgs args)
+        public async void DidTapFavorite(object sender, EventArgs args)
         {
             //nav to detail page passing subject in favorite
             var viewCard = (sender as BindableObject).BindingContext;

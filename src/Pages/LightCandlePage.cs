@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Selbetra.EventHandlers;
 using Selbetra.Models.Out;
 using Selbetra.Session;
-using Selbetra.UxHelpers;
 using Selbetra.ViewModels;
 using Selbetra.Views;
 using Xamarin.Forms;

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Selbetra.Extensions;
 using Selbetra.Views;
 using Selbetra.ViewModels;
 using Selbetra.Services;

@@ -5,6 +5,7 @@ using Selbetra.ViewModels;
 using Selbetra.Views;
 using Selbetra.Views.Common;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 
 namespace Selbetra.Pages
 {
@@ -278,7 +279,7 @@ namespace Selbetra.Pages
             list.ItemSelected += ListItemSelected;
             list.SetBinding(ListView.ItemsSourceProperty, "Results");
             list.SetBinding(VisualElement.IsVisibleProperty, "HasResults");
-            list.ItemTemplate = new DataTemplate(LoadResultTemplate);
+            list.ItemTemplate = loadTemplate();
             listContainer.Children.Add(list);
             wrapper.Children.Add(listContainer);
 
@@ -341,56 +342,11 @@ namespace Selbetra.Pages
             root.Children.Add(wrapper);
 
             Content = root;
-        }
 
-        void OnSearchEntryCompleted(object sender, EventArgs e)
-        {
-            // The cast yields null when BindingContext is not a SearchPageViewModel, and the call
-            // below then throws.
-            var vm = BindingContext as ViewModels.SearchPageViewModel;
-            vm.ActionDoSearch();
-            // Moves focus off the entry after the search starts.
-            this.Focus();
-        }
-
-        void OnTextChanged(object sender, TextChangedEventArgs e)
-        {
-            var vm = BindingContext as ViewModels.SearchPageViewModel;
-            vm.OnTextChanged();
-        }
-
-        void ActionSearch(object sender, EventArgs e) 
-        {
-            var vm = BindingContext as ViewModels.SearchPageViewModel;
-            vm.ActionDoSearch();
-        }
-
-        void ActionNearby(object sender, EventArgs e)
-        {
-            var vm = BindingContext as ViewModels.SearchPageViewModel;
-            vm.ActionDoNearbySearch();
-        }
-
-        void TogglerSearchTypeAction(object sender, EventArgs e) 
-        {
-            var vm = BindingContext as ViewModels.SearchPageViewModel;
-            vm.ChangeQueryType();
-        }
-
-        void TogglerViewTypeAction(object sender, EventArgs e)
-        {
-            var vm = BindingContext as ViewModels.SearchPageViewModel;
-            vm.ChangeListMode();
-        }
-
-        void ListItemSelected(object sender, SelectedItemChangedEventArgs e)
-        {
-			// Deselection fires ItemSelected again with a null item, so that call returns here
-			// instead of reaching the view model.
-			if (e.SelectedItem == null) return;
-            var vm = BindingContext as ViewModels.SearchPageViewModel;
-            vm.ListItemSelected(e.SelectedItem);
-			(List as ListView).SelectedItem = null;
+            // Built in code, so the names SelbetraTabbedPage looks up are registered here.
+            INameScope names = new NameScope();
+            names.RegisterName("TabBar", tabBar);
+            NameScope.SetNameScope(this, names);
         }
 
     }

@@ -13,27 +13,6 @@ namespace Selbetra.Pages
 	{
 
 
-        /// <summary>
-        /// The tab pages come from binding Items to SearchResults and rendering each item with the
-        /// template below.
-        /// </summary>
-        public SearchPage()
-        {
-
-
-            // An empty title hides the text next to the back arrow on pages pushed from here.
-            NavigationPage.SetBackButtonTitle(this, "");
-
-
-            var loadDataTmp = loadTemplate();
-
-            this.SetBinding(ItemsProperty, "SearchResults");
-
-            this.ItemTemplate = loadDataTmp;
-
-        }
-
-
         public DataTemplate loadTemplate()
         {
             // The factory runs once per created cell, so each row gets its own view instances and

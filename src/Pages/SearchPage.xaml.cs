@@ -12,7 +12,6 @@ using Selbetra.Views.Common;
 using System.Collections.Generic;
 using Xamarin.Forms.Maps;
 using Acr.UserDialogs;
-using Selbetra.Partials;
 
 namespace Selbetra.Pages
 {

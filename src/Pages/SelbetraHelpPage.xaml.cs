@@ -1,5 +1,3 @@
-using Selbetra.Buttons;
-using Selbetra.Controls;
 using Selbetra.Resources;
 using Selbetra.Services;
 using Selbetra.ViewModels;

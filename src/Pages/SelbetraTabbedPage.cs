@@ -10,8 +10,6 @@ using Selbetra.Session;
 using Acr.UserDialogs;
 using System.Net.Http;
 using ModernHttpClient;
-using Selbetra.Model.LegacyApi;
-using Selbetra.Model.LegacyApi.Request;
 using Plugin.Settings;
 
 namespace Selbetra.Pages

@@ -31,8 +31,9 @@ namespace Selbetra.Services
 		private static string DEVICE_LANGUAGE_FR = "fr-FR";
 		private static string DEVICE_LANGUAGE_IT = "it-IT";
 
-		const string SELBETRA_HOST = "https://www.backend.example/";
-		const string SELBETRA_HOST_VELARIO = "https://www.backend.example/service/";
+		// SELBETRA_HOST, when set, points every call and image URL at another server.
+		static readonly string SELBETRA_HOST = (Environment.GetEnvironmentVariable ("SELBETRA_HOST") ?? "https://www.backend.example/").TrimEnd ('/') + "/";
+		static readonly string SELBETRA_HOST_VELARIO = SELBETRA_HOST + "service/";
 		const string LOGIN = "Utilizador/Login";
 		const string CREATE_ACCOUNT = "Utilizador/CriaUtilizador?email={0}&password={1}&nome={2}";
 		const string SET_PASS = "Utilizador/AlterarPassword?id={0}&pass={1}&passAntiga={2}";
@@ -175,17 +176,17 @@ namespace Selbetra.Services
 			return response;
 		}
 
-		static async Task<HttpResponseMessage> PostAuthenticated (string uri, HttpContent content = null, string host = SELBETRA_HOST)
+		static async Task<HttpResponseMessage> PostAuthenticated (string uri, HttpContent content = null, string host = null)
 		{
-			var request = new HttpRequestMessage (HttpMethod.Post, host + uri) {
+			var request = new HttpRequestMessage (HttpMethod.Post, (host ?? SELBETRA_HOST) + uri) {
 				Content = content
 			};
 			return await SendAuthenticatedRequest (request);
 		}
 
-		static async Task<HttpResponseMessage> GetAuthenticated (string uri, HttpContent content = null, string host = SELBETRA_HOST)
+		static async Task<HttpResponseMessage> GetAuthenticated (string uri, HttpContent content = null, string host = null)
 		{
-			var request = new HttpRequestMessage (HttpMethod.Get, host + uri) {
+			var request = new HttpRequestMessage (HttpMethod.Get, (host ?? SELBETRA_HOST) + uri) {
 				Content = content
 			};
 			return await SendAuthenticatedRequest (request);

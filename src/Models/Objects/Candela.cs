@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Selbetra.Models.Out;
 using Xamarin.Forms;
-using Selbetra.Util;
 
 namespace Selbetra.Models.Objects
 {

@@ -1,9 +1,12 @@
+using System;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Selbetra.Converters;
 using Selbetra.Resources;
 using Selbetra.Views;
 using Selbetra.Views.Common;
 using Selbetra.ViewModels.Account;
+using Selbetra.Session;
 
 namespace Selbetra.Pages.Account
 {
@@ -18,6 +21,34 @@ namespace Selbetra.Pages.Account
 		private CustomButton LogoutButton;
 		private CustomButton ChargeButton;
 		private SelbetraRepeaterView HistoryPanel;
+
+		public ProfilePage()
+		{
+			InitializeComponent();
+		}
+
+		protected override async void OnAppearing()
+		{
+			base.OnAppearing();
+			await ViewModel.UpdateBalance();
+			await ViewModel.LoadCandles();
+		}
+
+		async void ChangeButtonTapped(object sender, EventArgs args)
+		{
+			await Navigation.PushAsync(new ChangePasswordPage());
+		}
+
+		async void LogoutButtonTapped(object sender, EventArgs args)
+		{
+			SelbetraSession.Instance.ClearSessionData();
+			await PushToMainPageAndClearStack();
+		}
+
+		async void ChargeButtonTapped(object sender, EventArgs args)
+		{
+			await Navigation.PushAsync(new InAppPurchasePage());
+		}
 
 		/// <summary>
 		/// Converters go into Resources before any binding reads them.
@@ -237,7 +268,7 @@ namespace Selbetra.Pages.Account
 				IsClippedToBounds = false
 			};
 			HistoryPanel.SetBinding(RepeaterView<object>.ItemsSourceProperty, "History");
-			HistoryPanel.ItemTemplate = new DataTemplate(typeof(ViewCell));
+			HistoryPanel.ItemTemplate = new DataTemplate(LoadDataTemplate);
 			historyGrid.Children.Add(HistoryPanel, 2, 1);
 
 			var rootLayout = new StackLayout
@@ -261,6 +292,11 @@ namespace Selbetra.Pages.Account
 				VerticalOptions = LayoutOptions.FillAndExpand,
 				Content = rootLayout
 			};
+
+			// Built in code, so the names BasePage looks up are registered here.
+			INameScope names = new NameScope();
+			names.RegisterName("FakeNavigationBar", FakeNavigationBar);
+			NameScope.SetNameScope(this, names);
 		}
 	}
 }

@@ -8,7 +8,6 @@ using Plugin.Settings;
 using ModernHttpClient;
 
 using Selbetra.Models;
-using Selbetra.Utils;
 using Selbetra.ViewModels.Account;
 
 namespace Selbetra.Pages.Account

@@ -1,0 +1,8 @@
+using FFImageLoading.Forms;
+
+namespace Selbetra.Views.Common
+{
+    public class CustomCachedImage : CachedImage
+    {
+    }
+}
