@@ -16,6 +16,9 @@ namespace Selbetra {
                 AppResources.Culture = ci;
                 Xamarin.Forms.DependencyService.Get<ILocalize>().SetLocale(ci);
             }
+            // Pages and code-built templates look this converter up in the application's resources.
+            Resources = new Xamarin.Forms.ResourceDictionary ();
+            Resources.Add ("InverseBoolConverter", new Converters.InverseBoolConverter ());
             // Transparent bar colours let the page background show through, so white bar text is
             // set to stay readable.
             MainPage =

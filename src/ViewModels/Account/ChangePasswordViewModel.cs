@@ -67,12 +67,6 @@ namespace Selbetra.ViewModels.Account
 					await OnLoadError ("", e.Message);
 				}
 			}
-
-			// OnLoadSuccess is raised here too, so it runs a second time after success and also
-			// after an error.
-			if (OnLoadSuccess != null) {
-				await OnLoadSuccess ();
-			}
 		}
 
 		public async Task<bool> ValidateInputs ()
