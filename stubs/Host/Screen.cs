@@ -40,7 +40,7 @@ namespace Host
                 UserDialogs.Instance = _dialogs;
                 MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) =>
                 {
-                    Report($"alert: {alert.Title} | {alert.Message} [{alert.Accept}]");
+                    Report($"alert: {alert.Title} | {alert.Message} [{alert.Accept ?? alert.Cancel}]");
                     alert.SetResult(true);
                 });
 
