@@ -26,6 +26,8 @@ namespace Selbetra.Pages
         /// </summary>
         protected override async void OnAppearing ()
         {
+            // The names of the previous load are dropped, or loading the tree again clashes with them.
+            ClearValue (Xamarin.Forms.Internals.NameScope.NameScopeProperty);
             InitializeComponent ();
             base.OnAppearing();
             // The negative offset is the detail image height, so the crop is shifted up by that

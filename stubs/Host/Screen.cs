@@ -61,6 +61,9 @@ namespace Host
 
         public TimeSpan Quiet { get; set; } = TimeSpan.FromMilliseconds(800);
 
+        /// <summary>How many pages the navigation stack holds.</summary>
+        public int Depth => _ui.Invoke(() => _navigation.Navigation.NavigationStack.Count);
+
         /// <summary>Carries out one command and returns what the phone showed meanwhile.</summary>
         public string Run(string command)
         {

@@ -1,0 +1,66 @@
+using Selbetra.Services;
+using Selbetra.Session;
+using Xunit;
+
+namespace Selbetra.Tests
+{
+    public class CandleTests
+    {
+        [Fact]
+        public void Lighting_a_candle_confirms_it_shows_the_prayer_shares_and_returns_home()
+        {
+            var phone = new Phone().SignUp(Phone.NewEmail());
+            phone.Tap("tap: Igreja de Santo António");
+            phone.Tap("LIGHT A CANDLE");
+            phone.Shows("LightCandlePage", "label: SANTO ANTÓNIO", "picker: 1 (of 1, 2, 3, 4, 5, 6)", "label: TOTAL");
+            phone.Tap("LIGHT [candlecontroliconlarge]");
+            phone.Shows("CandleConfirmationPage", "You lit a candle to Santo António in Igreja de Santo António.", "image: selbetra_1.png");
+            Assert.Contains(DateTime.Now.ToString("yyyy"), phone.Last);
+
+            phone.Tap("PRAYER [prayer_icon]");
+            phone.Shows("PrayerPage", "title: PRAYER", "Santo António, amigo dos pobres", "[candlebadge]");
+            phone.Do("back");
+
+            phone.Tap("image: button_facebook");
+            phone.Shows("FacebookSharePage", "title: Share", "label: SANTO ANTÓNIO");
+            phone.Type("editor:", "Rezem por nós");
+            phone.Tap("PARTILHAR NO FACEBOOK");
+            Assert.Contains("facebook share: text=Rezem por nós | link=http://www.share-site.example | image=" + Phone.Server + "Imagem/ViewBySize?Size=2&ID=204 | caption=Santo António | description=Igreja de Santo António", phone.Log.ToString());
+            phone.Do("back");
+
+            phone.Tap("[homenavigationicon]");
+            phone.Shows("MainPage", "[candlebadge]");
+        }
+
+        [Fact]
+        public void Signed_out_light_asks_to_sign_up()
+        {
+            var phone = new Phone();
+            phone.Tap("tap: Sé de Lisboa");
+            phone.Tap("LIGHT A CANDLE");
+            phone.Tap("LIGHT [candlecontroliconlarge]");
+            phone.Shows("UserNotLoggedPage");
+        }
+
+        [Fact]
+        public async Task Too_few_candles_open_the_buy_page_where_an_unpaid_purchase_keeps_the_balance_and_a_paid_one_credits_it()
+        {
+            var phone = new Phone().SignUp(Phone.NewEmail());
+            phone.Tap("tap: Sé de Lisboa");
+            phone.Tap("LIGHT A CANDLE");
+            phone.Do("pick " + phone.Find("picker:") + " 5");
+            Assert.Contains("label: 6", phone.Last);
+            phone.Tap("LIGHT [candlecontroliconlarge]");
+            phone.Shows("InAppPurchasePage", "title: Buy candles", "label: Balance:", "label: 3", "button: 1 candle", "button: 5 candles", "button: 10 candles", "button: 20 candles", "button: 50 candles");
+
+            phone.Tap("button: 5 candles");
+            Assert.Contains("store: 5 candles not paid", phone.Log.ToString());
+            Assert.Contains("label: 3", phone.Last);
+
+            phone.Screen.Store.Paid = true;
+            phone.Tap("button: 5 candles");
+            phone.Shows("InAppPurchasePage", "label: 8");
+            Assert.Equal(8m, await SelbetraClient.GetBalance(SelbetraSession.Instance.UserId));
+        }
+    }
+}
