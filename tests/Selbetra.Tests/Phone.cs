@@ -37,7 +37,7 @@ namespace Selbetra.Tests
         {
             Environment.SetEnvironmentVariable("SELBETRA_LOCATION", location);
             SelbetraSession.Instance.ClearSessionData();
-            Screen = new Host.Screen(Log) { Quiet = TimeSpan.FromMilliseconds(600) };
+            Screen = new Host.Screen(Log) { Quiet = TimeSpan.FromMilliseconds(700) };
             Last = Screen.Run("show");
         }
 
