@@ -131,5 +131,20 @@ namespace Selbetra.Tests
             phone.Tap("[usericon]");
             phone.Shows("UserNotLoggedPage");
         }
+
+        [Fact]
+        public async Task A_refused_session_signs_out_goes_home_and_says_so()
+        {
+            var email = Phone.NewEmail();
+            var phone = new Phone().SignUp(email);
+            // Signing in elsewhere gives the account a new token, so the phone's one is refused.
+            await Services.SelbetraClient.Authenticate(email, "pw1");
+
+            phone.Tap("[favoritesicon]");
+            Assert.Contains("alert:  | Your session has expired. Please sign in again.", phone.Log.ToString());
+            phone.Shows("MainPage");
+            phone.Tap("[usericon]");
+            phone.Shows("UserNotLoggedPage");
+        }
     }
 }

@@ -1,4 +1,6 @@
+using Selbetra.Models.Objects;
 using Selbetra.Services;
+using Selbetra.ViewModels;
 using Selbetra.Session;
 using Xunit;
 
@@ -61,6 +63,23 @@ namespace Selbetra.Tests
             phone.Tap("button: 5 candles");
             phone.Shows("InAppPurchasePage", "label: 8");
             Assert.Equal(8m, await SelbetraClient.GetBalance(SelbetraSession.Instance.UserId));
+        }
+
+        [Fact]
+        public async Task A_candle_the_server_cannot_light_reports_the_error_and_starts_no_timer()
+        {
+            var email = Phone.NewEmail();
+            new Phone().SignUp(email);
+            var errors = new List<string>();
+            var candle = new LightCandleViewModel(new Candela(new Sanctus { SaintId = 999 }, new Ecclesia { PlaceId = 2 })) { SelectedIndex = 0 };
+            candle.OnLoadError += (title, message) => { errors.Add(message); return Task.CompletedTask; };
+            candle.OnCandleLit += state => throw new Xunit.Sdk.XunitException("lit " + state);
+
+            await candle.LightCandle();
+
+            Assert.Equal(new[] { "The candle could not be lit. Please try again." }, errors);
+            Assert.False(SelbetraSession.Instance.HasCandles);
+            Assert.Equal(3m, await SelbetraClient.GetBalance(SelbetraSession.Instance.UserId));
         }
     }
 }
