@@ -147,7 +147,7 @@ namespace Backend
                     {
                         user.Balance -= Price * quantity;
                         var start = DateTime.UtcNow.AddMinutes(Math.Max(offset, 0));
-                        candle = new Candle { Id = s.Candles().Count() + 1, UserId = user.Id, SaintId = saintId, ChurchId = churchId, Quantity = quantity, Start = start, End = start + BurnTime };
+                        candle = new Candle { Id = s.AllCandles.Count + 1, UserId = user.Id, SaintId = saintId, ChurchId = churchId, Quantity = quantity, Start = start, End = start + BurnTime };
                         s.AllCandles.Add(candle);
                         state = offset > 0 ? 3 : 1;
                     }
@@ -295,8 +295,6 @@ namespace Backend
             return _data["prayers"].AsArray().Select((p, i) => (p, i)).Where(x => (int)x.p["refSanto"] == saintId)
                 .Select(x => new JsonObject { ["ID"] = x.i + 1, ["Nome"] = (string)x.p["Nome"], ["Texto"] = (string)x.p["Texto"], ["refSanto"] = saintId, ["refImagem"] = 200 + saintId });
         }
-
-        public IEnumerable<Candle> Candles() => AllCandles;
 
         public IEnumerable<JsonObject> Candles(User user, Func<Candle, bool> filter)
         {

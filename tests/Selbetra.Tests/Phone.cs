@@ -22,7 +22,7 @@ namespace Selbetra.Tests
         {
             var app = Backend.Server.Build(new[] { "--urls", "http://127.0.0.1:0" });
             app.StartAsync().GetAwaiter().GetResult();
-            Server = app.Services.GetService(typeof(IServer)) is IServer server ? server.Features.Get<IServerAddressesFeature>().Addresses.First() + "/" : null;
+            Server = ((IServer)app.Services.GetService(typeof(IServer))).Features.Get<IServerAddressesFeature>().Addresses.First() + "/";
             Environment.SetEnvironmentVariable("SELBETRA_HOST", Server);
             Environment.SetEnvironmentVariable("SELBETRA_SETTINGS", Settings);
             Environment.SetEnvironmentVariable("LANG", "en_GB.UTF-8");
