@@ -75,14 +75,15 @@ namespace Host
         }
 
         /// <summary>Returns once nothing has run and no request has been in flight for the quiet time.</summary>
-        public void WaitIdle(TimeSpan quiet, TimeSpan limit)
+        /// <summary>Waits until no work, request or shown busy state has been seen for the quiet time.</summary>
+        public void WaitIdle(TimeSpan quiet, TimeSpan limit, Func<bool> busy)
         {
             var watch = Stopwatch.StartNew();
             var idleSince = TimeSpan.Zero;
             var wasIdle = false;
             while (watch.Elapsed < limit)
             {
-                if (Idle)
+                if (Idle && !busy())
                 {
                     if (!wasIdle) { idleSince = watch.Elapsed; wasIdle = true; }
                     if (watch.Elapsed - idleSince >= quiet) return;
@@ -309,7 +310,7 @@ namespace Host
     /// <summary>The loading indicator, shown on the screen while it is up.</summary>
     class Dialogs : IUserDialogs
     {
-        public bool Loading { get; private set; }
+        public volatile bool Loading;
 
         public void ShowLoading(string title = null) => Loading = true;
 

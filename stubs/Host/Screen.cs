@@ -89,7 +89,8 @@ namespace Host
 
         void Settle()
         {
-            _ui.WaitIdle(Quiet, TimeSpan.FromSeconds(30));
+            // The loading overlay covers the page while it loads, as a user would wait for it.
+            _ui.WaitIdle(Quiet, TimeSpan.FromSeconds(30), () => _dialogs.Loading);
         }
 
         void Report(string line)
