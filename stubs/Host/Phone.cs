@@ -74,7 +74,6 @@ namespace Host
             return done.Task.GetAwaiter().GetResult();
         }
 
-        /// <summary>Returns once nothing has run and no request has been in flight for the quiet time.</summary>
         /// <summary>Waits until no work, request or shown busy state has been seen for the quiet time.</summary>
         public void WaitIdle(TimeSpan quiet, TimeSpan limit, Func<bool> busy)
         {
@@ -310,7 +309,7 @@ namespace Host
     /// <summary>The loading indicator, shown on the screen while it is up.</summary>
     class Dialogs : IUserDialogs
     {
-        public volatile bool Loading;
+        public bool Loading { get; private set; }
 
         public void ShowLoading(string title = null) => Loading = true;
 
