@@ -35,6 +35,9 @@ namespace Selbetra.Pages
 
             NavigationPage.SetHasBackButton(this, false);
 
+            // An empty title hides the text next to the back arrow on pages pushed from here.
+            NavigationPage.SetBackButtonTitle(this, "");
+
             SelectedTab = SelbetraTabBar.SelectedTabEnum.Search;
         }
 

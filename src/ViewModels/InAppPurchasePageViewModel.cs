@@ -88,6 +88,7 @@ namespace Selbetra.ViewModels
 				OnPropertyChanged("Balance");
 				OnPropertyChanged("BalanceRepr");
 				OnPropertyChanged("HasBalance");
+				OnPropertyChanged("NotEnoughFanta");
 			}
 		}
 		/// <summary>
@@ -108,6 +109,7 @@ namespace Selbetra.ViewModels
 				_unitCost = value;
 				OnPropertyChanged("UnitCost");
 				OnPropertyChanged("HasBalance");
+				OnPropertyChanged("NotEnoughFanta");
 			}
 		}
 		/// <summary>

@@ -45,24 +45,36 @@ namespace Selbetra.Tests
         }
 
         [Fact]
-        public async Task Too_few_candles_open_the_buy_page_where_an_unpaid_purchase_keeps_the_balance_and_a_paid_one_credits_it()
+        public async Task Too_few_candles_open_the_buy_page_with_its_note_where_an_unpaid_purchase_keeps_the_balance_and_a_paid_one_credits_it()
         {
+            const string noCredit = "You do not have enough candles. Buy more below.";
             var phone = new Phone().SignUp(Phone.NewEmail());
+            phone.Tap("[usericon]");
+            phone.Tap("BUY CANDLES");
+            phone.Shows("InAppPurchasePage", "title: Buy candles", "label: Balance:", "label: 3", "button: 1 candle", "button: 5 candles", "button: 10 candles", "button: 20 candles", "button: 50 candles");
+            Assert.DoesNotContain(noCredit, phone.Last);
+            phone.Do("back");
+            phone.Do("back");
+
             phone.Tap("tap: Sé de Lisboa");
             phone.Tap("LIGHT A CANDLE");
-            phone.Do("pick " + phone.Find("picker:") + " 5");
-            Assert.Contains("label: 6", phone.Last);
+            phone.Do("pick " + phone.Find("picker:") + " 2");
             phone.Tap("LIGHT [candlecontroliconlarge]");
-            phone.Shows("InAppPurchasePage", "title: Buy candles", "label: Balance:", "label: 3", "button: 1 candle", "button: 5 candles", "button: 10 candles", "button: 20 candles", "button: 50 candles");
+            phone.Shows("CandleConfirmationPage");
+            phone.Do("back");
+            phone.Do("pick " + phone.Find("picker:") + " 0");
+            phone.Tap("LIGHT [candlecontroliconlarge]");
+            phone.Shows("InAppPurchasePage", "label: 0", noCredit);
 
             phone.Tap("button: 5 candles");
             Assert.Contains("store: 5 candles not paid", phone.Log.ToString());
-            Assert.Contains("label: 3", phone.Last);
+            Assert.Contains("label: 0", phone.Last);
 
             phone.Screen.Store.Paid = true;
             phone.Tap("button: 5 candles");
-            phone.Shows("InAppPurchasePage", "label: 8");
-            Assert.Equal(8m, await SelbetraClient.GetBalance(SelbetraSession.Instance.UserId));
+            phone.Shows("InAppPurchasePage", "label: 5");
+            Assert.DoesNotContain(noCredit, phone.Last);
+            Assert.Equal(5m, await SelbetraClient.GetBalance(SelbetraSession.Instance.UserId));
         }
 
         [Fact]
