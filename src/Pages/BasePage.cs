@@ -167,8 +167,8 @@ namespace Selbetra.Pages
 			}
 
 			// The alert is shown after navigation, so it appears over the page the user ends up
-			// on.
-			await DisplayAlert(title, message, AppResources.OKButtonTitle);
+			// on; it is raised from the app's navigation page, as this page may be off the stack.
+			await Application.Current.MainPage.DisplayAlert(title, message, AppResources.OKButtonTitle);
 		}
 
 		#endregion

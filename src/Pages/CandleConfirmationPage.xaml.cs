@@ -19,9 +19,10 @@ namespace Selbetra.Pages
         {
             base.OnAppearing();
 
-            await ViewModel.LoadCandles();
-            
+            // Set before the load, so a page that disappears meanwhile keeps its cleared flag.
             _timerFlag = true;
+
+            await ViewModel.LoadCandles();
 
             // The timer callback returning false is the only thing that stops it, so every
             // OnAppearing starts a new timer.

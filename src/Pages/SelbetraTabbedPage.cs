@@ -116,8 +116,8 @@ namespace Selbetra.Pages
 		                    // The sign-in prompt is pushed above this page, which stays on the
 		                    // stack. It is given the favorites page to go to next.
 		                    await Navigation.PushAsync(new UserNotLoggedPage(nextPage));
-		                    // The bar is reset to Home because favorites did not open.
-		                    TabBar.SetSelectedTab(SelbetraTabBar.SelectedTabEnum.Home, true);
+		                    // The bar is reset to this page's tab because favorites did not open.
+		                    TabBar.SetSelectedTab(SelectedTab, true);
 	                    }
 
 	                    

@@ -35,8 +35,8 @@ namespace Selbetra.Services
 		static readonly string SELBETRA_HOST = (Environment.GetEnvironmentVariable ("SELBETRA_HOST") ?? "https://www.backend.example/").TrimEnd ('/') + "/";
 		static readonly string SELBETRA_HOST_VELARIO = SELBETRA_HOST + "service/";
 		const string LOGIN = "Utilizador/Login";
-		const string CREATE_ACCOUNT = "Utilizador/CriaUtilizador?email={0}&password={1}&nome={2}";
-		const string SET_PASS = "Utilizador/AlterarPassword?id={0}&pass={1}&passAntiga={2}";
+		const string CREATE_ACCOUNT = "Utilizador/CriaUtilizador?email={0}&nome={1}";
+		const string SET_PASS = "Utilizador/AlterarPassword?id={0}";
 		const string PASSWORD_RESET = "Account/PasswordReset?email={0}";
 		const string GET_BALANCE = "Movimentos/GetSaldo?refUtilizador={0}";
 		const string CHARGE_WALLET = "Movimentos/Add?refUtilizador={0}&valor={1}";
@@ -222,16 +222,19 @@ namespace Selbetra.Services
 
 		public static async Task<GenericOut> CreateUser (string email, string password, string name = "")
 		{
-			var new_uri = String.Format (CREATE_ACCOUNT, Uri.EscapeDataString (email ?? string.Empty), Uri.EscapeDataString (password ?? string.Empty), Uri.EscapeDataString (name ?? string.Empty));
-			var response = await Client.PostAsync (new_uri, null);
+			var new_uri = String.Format (CREATE_ACCOUNT, Uri.EscapeDataString (email ?? string.Empty), Uri.EscapeDataString (name ?? string.Empty));
+			// The password goes in the form body, not in the address that servers and proxies log.
+			var form = new FormUrlEncodedContent (new Dictionary<string, string> { { "password", password ?? string.Empty } });
+			var response = await Client.PostAsync (new_uri, form);
 			var raw = await response.Content.ReadAsStringAsync ();
 			return JsonConvert.DeserializeObject<GenericOut> (raw);
 		}
 
 		public static async Task<GenericOut> SetPassword (string password, string oldPassword, int userId)
 		{
-			var new_uri = String.Format (SET_PASS, userId, Uri.EscapeDataString (password ?? string.Empty), Uri.EscapeDataString (oldPassword ?? string.Empty));
-			var response = await PostAuthenticated (new_uri);
+			var new_uri = String.Format (SET_PASS, userId);
+			var form = new FormUrlEncodedContent (new Dictionary<string, string> { { "pass", password ?? string.Empty }, { "passAntiga", oldPassword ?? string.Empty } });
+			var response = await PostAuthenticated (new_uri, form);
 			var content = await response.Content.ReadAsStringAsync ();
 			return JsonConvert.DeserializeObject<GenericOut> (content);
 		}
@@ -346,6 +349,7 @@ namespace Selbetra.Services
 		public static async Task<ChurchSearchOutElement> GetChurch (int placeId, int? userId = null)
 		{
 			var response = await Client.GetAsync (String.Format (GET_CHURCH, placeId));
+			response.EnsureSuccessStatusCode ();
 			var content = await response.Content.ReadAsStringAsync ();
 			return JsonConvert.DeserializeObject<ChurchSearchOutElement> (content);
 		}
@@ -353,6 +357,7 @@ namespace Selbetra.Services
 		public static async Task<SaintSearchOutElement> GetSaint (int saintId, int? userId = null)
 		{
 			var response = await Client.GetAsync (String.Format (GET_SAINT, saintId));
+			response.EnsureSuccessStatusCode ();
 			var content = await response.Content.ReadAsStringAsync ();
 			return JsonConvert.DeserializeObject<SaintSearchOutElement> (content);
 		}
@@ -399,7 +404,7 @@ namespace Selbetra.Services
 
 		public static async Task<List<FavoritesOutElement>> GetNearestFavorites (double latitude = 0, double longitude = 0, int? userId = null)
 		{
-			var response = await GetAuthenticated (String.Format (GET_FAVORITES, userId.GetValueOrDefault ()));
+			var response = await GetAuthenticated (String.Format (CultureInfo.InvariantCulture, GET_FAVORITES_SORTED, userId.GetValueOrDefault (), latitude, longitude));
 
 			var content = await response.Content.ReadAsStringAsync ();
 			return JsonConvert.DeserializeObject<List<FavoritesOutElement>> (content);

@@ -137,9 +137,13 @@ namespace Selbetra.Session
 			// If we are still between the wick time span, show the wick icon.
 			if (now <= this.MaxCandleDate) {
 				this.HasCandles = true;
-				// Start a timer so the icon will be removed when the wick time span ends.
+				// Start a timer so the icon will be removed when the wick time span ends; a window
+				// widened since then is left to the timer of the call that widened it.
+				long max = this.MaxCandleDate;
 				Device.StartTimer (TimeSpan.FromTicks( this.MaxCandleDate - now), () => { 
-					this.HasCandles = false;
+					if (this.MaxCandleDate == max) {
+						this.HasCandles = false;
+					}
 					return false; 
 				});
 			} else {
@@ -149,7 +153,8 @@ namespace Selbetra.Session
 
 		/// <summary>
 		/// Widens the stored window only; a smaller max never shortens a running candle. Each call
-		/// starts a fresh timer, and the earlier timer still fires and clears HasCandles.
+		/// starts a fresh timer; an earlier timer that fires inside a widened window leaves
+		/// HasCandles set.
 		/// </summary>
 		public void SetCandleTimers (long min, long max)
 		{

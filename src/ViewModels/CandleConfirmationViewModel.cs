@@ -87,9 +87,9 @@ namespace Selbetra.ViewModels
 				ImageUrl = Candle.Saint.FullscreenImage;
 				break;
 			case HolyObjectType.Place:
-				TitleText = Candle?.Church.Title;
-				ContentText = Candle?.Church.Subtitle;
-				ImageUrl = Candle?.Church.FullscreenImage;
+				TitleText = Candle?.Church?.Title;
+				ContentText = Candle?.Church?.Subtitle;
+				ImageUrl = Candle?.Church?.FullscreenImage;
 				break;
 			case HolyObjectType.Prayer:
 				TitleText = Candle?.Prayer?.Title;
@@ -116,6 +116,9 @@ namespace Selbetra.ViewModels
 						var candlesCache = new Dictionary<int, Sanctus> ();
 						var churchCache = new Dictionary<int, Ecclesia> ();
 						if (history == null || history.Count == 0) {
+							if (OnLoadSuccess != null) {
+								await OnLoadSuccess ();
+							}
 							return;
 						}
 
@@ -139,7 +142,8 @@ namespace Selbetra.ViewModels
 								churchCache.Add (elem.ChurchId, church);
 							}
 						} catch (Exception) {
-							// silent
+							// The candle is still built below; then the error goes on to OnLoadError.
+							throw;
 						} finally {
 							// Runs even if the saint or church fetch failed, so the candle may
 							// hold a null saint or church.
@@ -148,7 +152,7 @@ namespace Selbetra.ViewModels
 							candle.RequestDate = TimeZoneInfo.ConvertTime (elem.StartDate, TimeZoneInfo.Local);
 							candle.EndDate = elem.EndDate;
 							candle.History = elem;
-							var prayer = await SelbetraClient.GetPagela (candle.Saint.SaintId);
+							var prayer = candle.Saint == null ? null : await SelbetraClient.GetPagela (candle.Saint.SaintId);
 							candle.Prayer = prayer?.Count > 0 ? prayer [0] : null;
 							candles.Add (candle);
 							Candle = candle;
@@ -156,7 +160,7 @@ namespace Selbetra.ViewModels
 					}
 					candleList2 = candles;
 					// Re-applies the texts and image for the loaded candle so the bindings update.
-					SetDisplayType (DisplayType);
+					SetDisplayType (_displayType);
 				} catch (Exception e) {
 					if (OnLoadError != null) {
 						await OnLoadError ("", e.Message);

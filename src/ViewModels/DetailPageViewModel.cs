@@ -399,11 +399,11 @@ namespace Selbetra.ViewModels
                             Candela candle;
                             if (_type == HolyObjectType.Place)
                             {
-                                candle = new Candela(holy.Sanctify(), Subject.AedificaboEcclesiam());
+                                candle = new Candela(holy?.Sanctify(), Subject.AedificaboEcclesiam());
                             }
                             else
                             {
-                                candle = new Candela(Subject.Sanctify(), holy.AedificaboEcclesiam());
+                                candle = new Candela(Subject.Sanctify(), holy?.AedificaboEcclesiam());
                                 // ImageFlag marks candles built on a saint page, where the related
                                 // object is the church.
                                 candle.ImageFlag = true;

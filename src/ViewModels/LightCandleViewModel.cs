@@ -87,7 +87,7 @@ namespace Selbetra.ViewModels
 		}
 
 		public string TotalCost {
-			get { return String.Format ("{0:0.#}", _quantity); }
+			get { return String.Format ("{0:0.#}", _quantity * _unitCost); }
 		}
 
 		public LightCandleViewModel () : this (null)
@@ -104,8 +104,10 @@ namespace Selbetra.ViewModels
 			try {
 				var cost = await SelbetraClient.GetCost ();
 				UnitCost = cost;
-			} catch (Exception) {
-				// Silent
+			} catch (Exception e) {
+				if (OnLoadError != null) {
+					await OnLoadError ("", e.Message);
+				}
 			}
 		}
 

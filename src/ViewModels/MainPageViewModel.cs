@@ -158,9 +158,8 @@ namespace Selbetra.ViewModels
                             candle.RequestDate = startDate;
                             candle.EndDate = elem.EndDate;
                             candle.History = elem;
-                            // Dereferences candle.Saint, so a failed saint fetch above throws here
-                            // and aborts the whole load into the outer catch.
-                            var pagela = await SelbetraClient.GetPagela(candle.Saint.SaintId);
+                            // A candle whose saint fetch failed has no prayer to look up.
+                            var pagela = candle.Saint == null ? null : await SelbetraClient.GetPagela(candle.Saint.SaintId);
                             candle.Prayer = (pagela != null && pagela.Count > 0) ? pagela[0] : null;
                             candles.Add(candle);
                         }

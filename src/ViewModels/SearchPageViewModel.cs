@@ -167,12 +167,21 @@ namespace Selbetra.ViewModels
                 if (QueryChurches)
                 {
                     var result = await SelbetraClient.NearestChurches(location.Latitude, location.Longitude, 50);
+                    // Drops a stale response when the search has since turned to saints.
+                    if (!QueryChurches)
+                    {
+                        return;
+                    }
 					var castResult = result.Cast<HolyBase>().ToList();
                     SetResults(castResult);
                 }
                 else
                 {
                     var result = await SelbetraClient.NearestSaints(location.Latitude, location.Longitude, 50);
+                    if (QueryChurches)
+                    {
+                        return;
+                    }
 					var castResult = result.Cast<HolyBase>().ToList();
                     SetResults(
                         castResult, 
@@ -244,11 +253,11 @@ namespace Selbetra.ViewModels
                 if (QueryChurches)
                 {
                     var results = await SelbetraClient.SearchChurch(keyword, 50);
-                    // Drops a stale response when the keyword has since changed to one that no
-                    // longer contains this letter. SearchKeyword is assumed non-null here; Search
-                    // called directly with a keyword while SearchKeyword is null throws and goes
-                    // to OnLoadError.
-                    if (!SearchKeyword.ToUpper().Contains(keyword))
+                    // Drops a stale response when the search has since turned to saints or the
+                    // keyword has changed to one that no longer contains this letter.
+                    // SearchKeyword is assumed non-null here; Search called directly with a
+                    // keyword while SearchKeyword is null throws and goes to OnLoadError.
+                    if (!QueryChurches || !SearchKeyword.ToUpper().Contains(keyword))
                     {
                         //Stops the execution if a new key was pressed
                         return;
@@ -259,7 +268,7 @@ namespace Selbetra.ViewModels
                 else
                 {
                     var results = await SelbetraClient.SearchSaints(keyword, 50);
-                    if (!SearchKeyword.ToUpper().Contains(keyword))
+                    if (QueryChurches || !SearchKeyword.ToUpper().Contains(keyword))
                     {
                         //Stops the execution if a new key was pressed
                         return;

@@ -47,8 +47,9 @@ namespace Selbetra.Views
                     await Navigation.PushAsync(candlePage);
                 }
             }
-            catch
+            catch (Exception e)
             {
+                await Application.Current.MainPage.DisplayAlert("", e.Message, AppResources.OKButtonTitle);
             }
         }
     }

@@ -32,11 +32,15 @@ namespace Selbetra.Views
 
             set
             {
+                var unchanged = value == this.SelectedTab;
                 SetValue(SelectedTabProperty, value);
 
-                // Refreshes the icons and raises OnTabSelected on every assignment, even when the
-                // new value equals the current one.
-                this.SetSelectedTab(this.SelectedTab);
+                // Refreshes the icons and raises OnTabSelected once on every assignment: a new
+                // value does so through OnPropertyChanged, an equal one here.
+                if (unchanged)
+                {
+                    this.SetSelectedTab(this.SelectedTab);
+                }
             }
         }
 
@@ -53,8 +57,7 @@ namespace Selbetra.Views
         {
             base.OnPropertyChanged(propertyName);
 
-            // Assigning SelectedTab also calls SetSelectedTab from the setter, so a handler may
-            // receive OnTabSelected twice for one assignment.
+            // A new SelectedTab value refreshes the icons and notifies listeners here.
             if (string.Equals(propertyName, nameof(this.SelectedTab)))
             {
                 this.SetSelectedTab(this.SelectedTab);
@@ -155,15 +158,15 @@ namespace Selbetra.Views
                 var candlehistory = await Services.SelbetraClient.GetLitCandles(Session.SelbetraSession.Instance.UserId);
 
                 // Opens the confirmation page only when the bound icon is the badge and the user
-                // has at least one lit candle. Any failure, including the request, is swallowed
-                // and nothing opens.
+                // has at least one lit candle. A failure, including the request's, is shown.
                 if ((string)this.CandleButton.Image == "candlebadge" && candlehistory.Count != 0)
                 {
                     await Navigation.PushAsync(new CandleConfirmationPage(new ViewModels.CandleConfirmationViewModel()));
                 }
             }
-            catch
+            catch (Exception e)
             {
+                await Application.Current.MainPage.DisplayAlert("", e.Message, AppResources.OKButtonTitle);
             }                
         }
 

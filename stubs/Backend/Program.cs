@@ -57,8 +57,10 @@ namespace Backend
                 user.Token = Guid.NewGuid().ToString("N");
                 return Results.Json(new { Ok = true, Message = (string)null, Value = user.Id.ToString(), ValidationToken = user.Token });
             });
-            app.MapPost("/Utilizador/CriaUtilizador", (HttpRequest r, string email, string password) =>
+            // Passwords come in the form body, never in the address.
+            app.MapPost("/Utilizador/CriaUtilizador", async (HttpRequest r, string email) =>
             {
+                var password = (await r.ReadFormAsync())["password"].ToString();
                 if (string.IsNullOrWhiteSpace(email) || s.Users.Any(u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase)))
                 {
                     return Generic(false, Text(r, "taken"));
@@ -67,15 +69,19 @@ namespace Backend
                 s.Users.Add(user);
                 return Generic(true, null, user.Id.ToString());
             });
-            app.MapPost("/Utilizador/AlterarPassword", (HttpRequest r, int id, string pass, string passAntiga) => s.Authorized(r, id, user =>
+            app.MapPost("/Utilizador/AlterarPassword", async (HttpRequest r, int id) =>
             {
-                if (user.Password != passAntiga)
+                var form = await r.ReadFormAsync();
+                return s.Authorized(r, id, user =>
                 {
-                    return Generic(false, Text(r, "password"));
-                }
-                user.Password = pass;
-                return Generic(true, null);
-            }));
+                    if (user.Password != form["passAntiga"].ToString())
+                    {
+                        return Generic(false, Text(r, "password"));
+                    }
+                    user.Password = form["pass"].ToString();
+                    return Generic(true, null);
+                });
+            });
             app.MapPost("/Account/PasswordReset", (HttpRequest r, string email) =>
                 s.Users.Any(u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase)) ? Generic(true, null) : Generic(false, Text(r, "unknown")));
 

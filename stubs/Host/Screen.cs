@@ -40,12 +40,16 @@ namespace Host
                 UserDialogs.Instance = _dialogs;
                 MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) =>
                 {
+                    // As on Android, a page that is no longer on the screen's stack has no window
+                    // left to show an alert in.
+                    if (page != _navigation && !_navigation.Navigation.NavigationStack.Contains(page)) return;
                     Report($"alert: {alert.Title} | {alert.Message} [{alert.Accept ?? alert.Cancel}]");
                     alert.SetResult(true);
                 });
 
                 var app = new App();
                 _navigation = (NavigationPage)app.MainPage;
+                _navigation.IsPlatformEnabled = true;
                 _navigation.PropertyChanged += (sender, args) =>
                 {
                     if (args.PropertyName == NavigationPage.CurrentPageProperty.PropertyName)

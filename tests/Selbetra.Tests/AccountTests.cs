@@ -35,6 +35,7 @@ namespace Selbetra.Tests
             phone.Tap("CREATE ACCOUNT");
             Assert.Contains("This email is already registered.", phone.Log.ToString());
             phone.Shows("UserNotLoggedPage");
+            Assert.DoesNotContain(Phone.Addresses, address => address.Contains("=one"));
         }
 
         [Fact]
@@ -108,6 +109,7 @@ namespace Selbetra.Tests
             phone.Shows("MainPage");
 
             Assert.True((await Services.SelbetraClient.Authenticate(email, "new")).Ok);
+            Assert.DoesNotContain(Phone.Addresses, address => address.Contains("=old") || address.Contains("=new"));
         }
 
         [Fact]
@@ -145,6 +147,21 @@ namespace Selbetra.Tests
             phone.Shows("MainPage");
             phone.Tap("[usericon]");
             phone.Shows("UserNotLoggedPage");
+
+            // Refused on a page above home: the alert still shows once home is back on top.
+            phone = new Phone();
+            phone.Tap("[favoritesicon]");
+            phone.Tap("button: SIGN IN");
+            phone.Type("(Email)", email);
+            phone.Type("(Password)", "pw1");
+            phone.Tap("button: SIGN IN");
+            phone.Shows("FavoritesPage");
+            await Services.SelbetraClient.Authenticate(email, "pw1");
+            var seen = phone.Log.ToString().Length;
+            phone.Tap("[usericon]");
+            phone.Do("back");
+            Assert.Contains("alert:  | Your session has expired. Please sign in again.", phone.Log.ToString().Substring(seen));
+            phone.Shows("MainPage");
         }
     }
 }

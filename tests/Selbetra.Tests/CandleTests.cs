@@ -15,6 +15,7 @@ namespace Selbetra.Tests
             phone.Tap("tap: Igreja de Santo António");
             phone.Tap("LIGHT A CANDLE");
             phone.Shows("LightCandlePage", "label: SANTO ANTÓNIO", "picker: 1 (of 1, 2, 3, 4, 5, 6)", "label: TOTAL");
+            Assert.Equal("6", new LightCandleViewModel { SelectedIndex = 2, UnitCost = 2 }.TotalCost);
             phone.Tap("LIGHT [candlecontroliconlarge]");
             phone.Shows("CandleConfirmationPage", "You lit a candle to Santo António in Igreja de Santo António.", "image: selbetra_1.png");
             Assert.Contains(DateTime.Now.ToString("yyyy"), phone.Last);

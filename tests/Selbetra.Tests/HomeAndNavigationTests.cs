@@ -1,4 +1,5 @@
 using Newtonsoft.Json.Linq;
+using Selbetra.Session;
 using Xunit;
 
 namespace Selbetra.Tests
@@ -64,6 +65,20 @@ namespace Selbetra.Tests
 
             phone.Tap("[candlebadge]");
             phone.Shows("CandleConfirmationPage", "You lit a candle to", "in Sé de Lisboa");
+        }
+
+        [Fact]
+        public void The_candle_badge_stays_while_a_later_candle_burns_and_goes_when_the_last_one_ends()
+        {
+            var phone = new Phone();
+            var now = DateTime.UtcNow;
+            SelbetraSession.Instance.SetCandleTimers(now.Ticks, now.AddSeconds(1).Ticks);
+            SelbetraSession.Instance.SetCandleTimers(now.Ticks, now.AddSeconds(4).Ticks);
+
+            phone.Do("wait 2");
+            Assert.True(SelbetraSession.Instance.HasCandles);
+            phone.Do("wait 3");
+            Assert.False(SelbetraSession.Instance.HasCandles);
         }
     }
 }

@@ -85,10 +85,10 @@ namespace Selbetra.Tests
             }
             Assert.Equal(86m, await SelbetraClient.GetBalance(SelbetraSession.Instance.UserId));
 
-            await SelbetraClient.SetFavorite(HolyObjectType.Place, 6, SelbetraSession.Instance.UserId);
             await SelbetraClient.SetFavorite(HolyObjectType.Saint, 16, SelbetraSession.Instance.UserId);
+            await SelbetraClient.SetFavorite(HolyObjectType.Place, 6, SelbetraSession.Instance.UserId);
             var favorites = await SelbetraClient.GetNearestFavorites(41.14, -8.61);
-            Assert.Equal(new[] { "Santa Luzia", "Sé do Porto" }, favorites.Select(f => f.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "Sé do Porto", "Santa Luzia" }, favorites.Select(f => f.Name));
             Assert.Equal(HolyObjectType.Saint, favorites.Single(f => f.Name == "Santa Luzia").Type);
 
             Assert.Equal(Phone.Server + "Imagem/View?ID=101", SelbetraClient.UrlForImage(101));

@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Text.RegularExpressions;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Selbetra.Session;
@@ -17,10 +18,13 @@ namespace Selbetra.Tests
     {
         public static readonly string Server;
         public static readonly string Settings = Path.Combine(Path.GetTempPath(), "selbetra-tests-" + Guid.NewGuid().ToString("N") + ".settings");
+        /// <summary>Every address the server was asked for, as a server's log records it.</summary>
+        public static readonly System.Collections.Concurrent.ConcurrentQueue<string> Addresses = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
         static Phone()
         {
             var app = Backend.Server.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            app.Use((context, next) => { Addresses.Enqueue(context.Request.Path + context.Request.QueryString); return next(context); });
             app.StartAsync().GetAwaiter().GetResult();
             Server = ((IServer)app.Services.GetService(typeof(IServer))).Features.Get<IServerAddressesFeature>().Addresses.First() + "/";
             Environment.SetEnvironmentVariable("SELBETRA_HOST", Server);

@@ -1,3 +1,7 @@
+using Newtonsoft.Json;
+using Selbetra.Models.Objects;
+using Selbetra.Models.Out;
+using Selbetra.ViewModels;
 using Xunit;
 
 namespace Selbetra.Tests
@@ -33,6 +37,35 @@ namespace Selbetra.Tests
             phone.Type("entry:", "xyz");
             phone.Shows("SearchPage", "label: No results found.");
             Assert.DoesNotContain("] item:", phone.Last);
+        }
+
+        [Fact]
+        public async Task Turning_to_saints_while_a_church_search_is_pending_lists_only_saints()
+        {
+            new Phone();
+            var search = new SearchPageViewModel();
+            var errors = new List<string>();
+            var saintsDone = new TaskCompletionSource<bool>();
+            search.OnLoadError += (title, message) => { errors.Add(message); return Task.CompletedTask; };
+            search.OnLoadSuccess += () => { saintsDone.TrySetResult(true); return Task.CompletedTask; };
+
+            search.SearchKeyword = "s";
+            search.QueryChurches = false;
+            await saintsDone.Task.WaitAsync(TimeSpan.FromSeconds(10));
+            await Task.Delay(500);
+
+            Assert.Empty(errors);
+            Assert.NotEmpty(search.Results);
+            Assert.All(search.Results, result => Assert.IsType<SaintSearchOutElement>(result));
+        }
+
+        [Fact]
+        public void A_saint_row_named_only_by_nome_shows_and_filters_by_that_name()
+        {
+            var row = JsonConvert.DeserializeObject<SaintSearchOutElement>("{\"ID\":3,\"Nome\":\"São José\",\"IgrejaID\":1}");
+
+            Assert.Equal("São José", ((IHolyObjectPresentation)row).Title);
+            Assert.Equal("São José", row.Sanctify().Name);
         }
 
         [Fact]
