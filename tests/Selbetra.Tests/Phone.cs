@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Builder;
@@ -19,7 +20,7 @@ namespace Selbetra.Tests
         public static readonly string Server;
         public static readonly string Settings = Path.Combine(Path.GetTempPath(), "selbetra-tests-" + Guid.NewGuid().ToString("N") + ".settings");
         /// <summary>Every address the server was asked for, as a server's log records it.</summary>
-        public static readonly System.Collections.Concurrent.ConcurrentQueue<string> Addresses = new System.Collections.Concurrent.ConcurrentQueue<string>();
+        public static readonly ConcurrentQueue<string> Addresses = new ConcurrentQueue<string>();
 
         static Phone()
         {
