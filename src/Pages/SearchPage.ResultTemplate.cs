@@ -123,7 +123,7 @@ namespace Selbetra.Pages
 
                 // Four rows, 2 + 76 + 2 + 1 = 81 units tall: the content sits in row 1 with a
                 // 2-unit gap above and below, and row 3 is the 1-unit separator line.
-                var Isbad = new Grid
+                var grid = new Grid
                 {
                     RowSpacing = 0,
                     Padding = new Thickness(0),
@@ -159,7 +159,7 @@ namespace Selbetra.Pages
 
                 // The grid is wrapped in a vertical StackLayout with zero spacing, so the cell's
                 // height comes only from the grid's rows.
-                var dtemplate = new ViewCell
+                var cell = new ViewCell
                 {
                     View = new StackLayout
                     {
@@ -167,12 +167,12 @@ namespace Selbetra.Pages
                         Spacing = 0,
                         Children =
                         {
-                            Isbad
+                            grid
                         }
                     }
 
                 };
-                return dtemplate;
+                return cell;
 
             });
 

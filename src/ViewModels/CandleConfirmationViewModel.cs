@@ -113,7 +113,7 @@ namespace Selbetra.ViewModels
 					List<Candela> candles = new List<Candela> ();
 					if (SelbetraSession.Instance.IsAuthenticated ()) {
 						var history = await SelbetraClient.GetLitCandles (SelbetraSession.Instance.UserId);
-						var candlesCache = new Dictionary<int, Sanctus> ();
+						var saintCache = new Dictionary<int, Sanctus> ();
 						var churchCache = new Dictionary<int, Ecclesia> ();
 						if (history == null || history.Count == 0) {
 							if (OnLoadSuccess != null) {
@@ -127,14 +127,14 @@ namespace Selbetra.ViewModels
 						var elem = history [0];
 
 						Sanctus saint = null;
-						candlesCache.TryGetValue (elem.SaintId, out saint);
+						saintCache.TryGetValue (elem.SaintId, out saint);
 						Ecclesia church = null;
 						churchCache.TryGetValue (elem.ChurchId, out church);
 
 						try {
 							if (saint == null) {
 								saint = await SelbetraClient.GetSaint (elem.SaintId);
-								candlesCache.Add (elem.SaintId, saint);
+								saintCache.Add (elem.SaintId, saint);
 							}
 
 							if (church == null) {

@@ -117,13 +117,13 @@ namespace Selbetra.ViewModels
 
                     // Caches by id so several candles for the same saint or church cost one
                     // request each instead of one per candle.
-                    var candlesCache = new Dictionary<int, Sanctus>();
+                    var saintCache = new Dictionary<int, Sanctus>();
                     var churchCache = new Dictionary<int, Ecclesia>();
 
                     foreach (var elem in history)
                     {
                         Sanctus saint;
-                        candlesCache.TryGetValue(elem.SaintId, out saint);
+                        saintCache.TryGetValue(elem.SaintId, out saint);
                         Ecclesia church;
                         churchCache.TryGetValue(elem.ChurchId, out church);
                         // A failed saint or church fetch is swallowed so one bad record does not
@@ -134,7 +134,7 @@ namespace Selbetra.ViewModels
                             if (saint == null)
                             {
                                 saint = await SelbetraClient.GetSaint(elem.SaintId);
-                                candlesCache.Add(elem.SaintId, saint);
+                                saintCache.Add(elem.SaintId, saint);
                             }
 
 
@@ -159,8 +159,8 @@ namespace Selbetra.ViewModels
                             candle.EndDate = elem.EndDate;
                             candle.History = elem;
                             // A candle whose saint fetch failed has no prayer to look up.
-                            var pagela = candle.Saint == null ? null : await SelbetraClient.GetPagela(candle.Saint.SaintId);
-                            candle.Prayer = (pagela != null && pagela.Count > 0) ? pagela[0] : null;
+                            var prayer = candle.Saint == null ? null : await SelbetraClient.GetPagela(candle.Saint.SaintId);
+                            candle.Prayer = (prayer != null && prayer.Count > 0) ? prayer[0] : null;
                             candles.Add(candle);
                         }
 

@@ -361,49 +361,49 @@ namespace Selbetra.ViewModels
                 return null;
             }
 
-			Dictionary<string, List<SaintSearchOutElement>> hash = new Dictionary<string, List<SaintSearchOutElement>>();
+			Dictionary<string, List<SaintSearchOutElement>> groups = new Dictionary<string, List<SaintSearchOutElement>>();
             List<HolyBase> list;
 			foreach (var s in saints)
             {
 				// The key is the coordinate pair as text, so only exactly equal coordinates group
 				// together.
-				var hashKey = s.Latitude + ":" + s.Longitude;
-				List<SaintSearchOutElement> tmp = null;
-                if (!hash.TryGetValue(hashKey, out tmp))
+				var key = s.Latitude + ":" + s.Longitude;
+				List<SaintSearchOutElement> group = null;
+                if (!groups.TryGetValue(key, out group))
                 {
-					tmp = new List<SaintSearchOutElement>();
-                    hash.Add(hashKey, tmp);
+					group = new List<SaintSearchOutElement>();
+                    groups.Add(key, group);
 				}
 
-                tmp.Add(s);
+                group.Add(s);
             }
 
             list = new List<HolyBase>();
-			foreach (var sanctissimi in hash.Values)
+			foreach (var saintsAtPlace in groups.Values)
             {
-				if (sanctissimi == null || sanctissimi.Count == 0)
+				if (saintsAtPlace == null || saintsAtPlace.Count == 0)
                 {
                     continue;
                 }
-                if (sanctissimi.Count == 1)
+                if (saintsAtPlace.Count == 1)
                 {
-                    list.Add(sanctissimi[0]);
+                    list.Add(saintsAtPlace[0]);
                     continue;
                 }
 
                 //Temporary create a POI for a bunch of saints in the same church
                 //It assumes that a church always has a saint with the same name of the church
-				var champion = sanctissimi[0];
-                var ecclesia = new Ecclesia() 
+				var first = saintsAtPlace[0];
+                var church = new Ecclesia() 
                     { 
-                        PlaceId = champion.ChurchId,
-                        Latitude = champion.Latitude,
-                        Longitude = champion.Longitude,
-                        Parish = champion.Church,
-						Name = string.Format("{0} + {1} Santos", champion.Title, sanctissimi.Count - 1)
+                        PlaceId = first.ChurchId,
+                        Latitude = first.Latitude,
+                        Longitude = first.Longitude,
+                        Parish = first.Church,
+						Name = string.Format("{0} + {1} Santos", first.Title, saintsAtPlace.Count - 1)
                     };
 
-                list.Add(ecclesia);
+                list.Add(church);
             }
 
             return list;

@@ -155,11 +155,11 @@ namespace Selbetra.Views
             {
                 // The lit candles are fetched before the icon is checked, so a request is made on
                 // every tap.
-                var candlehistory = await Services.SelbetraClient.GetLitCandles(Session.SelbetraSession.Instance.UserId);
+                var candles = await Services.SelbetraClient.GetLitCandles(Session.SelbetraSession.Instance.UserId);
 
                 // Opens the confirmation page only when the bound icon is the badge and the user
                 // has at least one lit candle. A failure, including the request's, is shown.
-                if ((string)this.CandleButton.Image == "candlebadge" && candlehistory.Count != 0)
+                if ((string)this.CandleButton.Image == "candlebadge" && candles.Count != 0)
                 {
                     await Navigation.PushAsync(new CandleConfirmationPage(new ViewModels.CandleConfirmationViewModel()));
                 }

@@ -92,10 +92,10 @@ namespace Selbetra.ViewModels.Account
                 var candles = new List<Candela>();
                 if (SelbetraSession.Instance.IsAuthenticated())
                 {
-                    var fevalue = (await SelbetraClient.GetCandleHistory(SelbetraSession.Instance.UserId))
+                    var newestFirst = (await SelbetraClient.GetCandleHistory(SelbetraSession.Instance.UserId))
                         .OrderByDescending(o => o.StartDate);
                     // Keeps the 30 most recent entries, newest first.
-                    var history = fevalue.Take(HISTORY_MAX_ITEMS);
+                    var history = newestFirst.Take(HISTORY_MAX_ITEMS);
 
                     var saintsCache = new Dictionary<int, Sanctus>();
                     foreach (var elem in history)
