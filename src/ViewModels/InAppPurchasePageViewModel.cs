@@ -88,7 +88,7 @@ namespace Selbetra.ViewModels
 				OnPropertyChanged("Balance");
 				OnPropertyChanged("BalanceRepr");
 				OnPropertyChanged("HasBalance");
-				OnPropertyChanged("NotEnoughFanta");
+				OnPropertyChanged("NotEnoughCandles");
 			}
 		}
 		/// <summary>
@@ -109,7 +109,7 @@ namespace Selbetra.ViewModels
 				_unitCost = value;
 				OnPropertyChanged("UnitCost");
 				OnPropertyChanged("HasBalance");
-				OnPropertyChanged("NotEnoughFanta");
+				OnPropertyChanged("NotEnoughCandles");
 			}
 		}
 		/// <summary>
@@ -119,7 +119,7 @@ namespace Selbetra.ViewModels
 		public bool HasBalance {
 			get { return _didGetBalance && _balance >= _unitCost; }
 		}
-		public bool NotEnoughFanta {
+		public bool NotEnoughCandles {
 			get { return _didGetBalance && _balance < _unitCost; }
 		}
 
