@@ -130,7 +130,7 @@ namespace Selbetra.ViewModels
 			// Product loading is asynchronous: LoadProducts only starts the request and the result
 			// arrives through these messages, so subscribing must happen before LoadProducts is
 			// called.
-			MessagingCenter.Subscribe<IInAppProvider, IDictionary<string, ProductWrapper>> (this, "com.drariria.selbetra.iap.received", async (sender, arg) => {
+			MessagingCenter.Subscribe<IInAppProvider, IDictionary<string, ProductWrapper>> (this, PlatformConstants.DidReceiveProductsNotification, async (sender, arg) => {
 				
 				Products = new List<ProductWrapper>(arg.Values);
 				if (OnLoadSuccess != null) {
@@ -138,7 +138,7 @@ namespace Selbetra.ViewModels
 				}
 			}, null);
 
-			MessagingCenter.Subscribe<IInAppProvider, string> (this, "com.drariria.selbetra.iap.notreceived", async (sender, arg) => {
+			MessagingCenter.Subscribe<IInAppProvider, string> (this, PlatformConstants.DidFailToReceiveProductsNotification, async (sender, arg) => {
 
 				if (OnLoadError != null) {
 					await OnLoadError("", arg);
@@ -147,7 +147,7 @@ namespace Selbetra.ViewModels
 
 			// After a purchase transaction the balance and cost are re-fetched so the displayed
 			// credit reflects the new purchase.
-			MessagingCenter.Subscribe<IInAppProvider, bool> (this, "com.drariria.selbetra.iap.transaction", async (sender, arg) => {
+			MessagingCenter.Subscribe<IInAppProvider, bool> (this, PlatformConstants.DidFinishTransactionNotification, async (sender, arg) => {
 
 				await UpdateBalance();
 				if (OnLoadSuccess != null) {
