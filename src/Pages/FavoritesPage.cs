@@ -87,10 +87,10 @@ namespace Selbetra.Pages
         public async void DidTapFavorite(object sender, EventArgs args)
         {
             //nav to detail page passing subject in favorite
-            var viewCard = (sender as BindableObject).BindingContext;
-            await Navigation.PushAsync(new DetailPage(new DetailPageViewModel((viewCard as IHolyObjectPresentation).Type)
+            var card = (sender as BindableObject).BindingContext as IHolyObjectPresentation;
+            await Navigation.PushAsync(new DetailPage(new DetailPageViewModel(card.Type)
             {
-                Subject = viewCard as IHolyObjectPresentation
+                Subject = card
             }));
         }
     }

@@ -289,7 +289,7 @@ namespace Selbetra.Services
 
 		public static async Task<decimal> GetCost (int? userId = null)
 		{   
-			var response = await GetAuthenticated (String.Format (GET_SCHEDULE));
+			var response = await GetAuthenticated (GET_SCHEDULE);
 			var content = await response.Content.ReadAsStringAsync ();
 			return decimal.Parse (content, CultureInfo.InvariantCulture);
 		}

@@ -318,13 +318,12 @@ namespace Selbetra.ViewModels
                 
                 if (_type == HolyObjectType.Place)
                 {
-                    // Both paging arguments are passed as 0.
-                    var saints = await SelbetraClient .SaintsInChurch(Subject.ObjectId, 0, 0);
+                    // The position is passed as 0,0.
+                    var saints = await SelbetraClient.SaintsInChurch(Subject.ObjectId, 0, 0);
 
 					for (var i = 0; i < saints.Count; i++)
 					{
-						Sanctus s = saints[i];
-						tmp.Add(s);
+						tmp.Add(saints[i]);
 					}
                 }
                 else
@@ -334,8 +333,7 @@ namespace Selbetra.ViewModels
 
 					for (var i = 0; i < churches.Count; i++)
 					{
-						Ecclesia ec = churches[i];
-                        tmp.Add(ec);
+						tmp.Add(churches[i]);
                     }
                 }
 

@@ -102,8 +102,7 @@ namespace Selbetra.ViewModels
 		public async Task GetUnitCost ()
 		{
 			try {
-				var cost = await SelbetraClient.GetCost ();
-				UnitCost = cost;
+				UnitCost = await SelbetraClient.GetCost ();
 			} catch (Exception e) {
 				if (OnLoadError != null) {
 					await OnLoadError ("", e.Message);

@@ -152,8 +152,7 @@ namespace Selbetra.ViewModels
                             var candle = new Candela(saint, church);
                             // The start date is converted to the device's local zone while the end
                             // date is kept as received, so the two may be in different zones.
-                            TimeZoneInfo serverTimeZoneInfo = TimeZoneInfo.Local;
-                            DateTime startDate = TimeZoneInfo.ConvertTime(elem.StartDate, serverTimeZoneInfo);
+                            DateTime startDate = TimeZoneInfo.ConvertTime(elem.StartDate, TimeZoneInfo.Local);
                             candle.StartDate = startDate;
                             candle.RequestDate = startDate;
                             candle.EndDate = elem.EndDate;
@@ -200,8 +199,7 @@ namespace Selbetra.ViewModels
                 var tmp = new List<IHolyObjectPresentation>();
                 for (var i = 0; i < list.Count; i++)
                 {
-                    var s = list[i].Sanctify();                 
-                    tmp.Add(s);
+                    tmp.Add(list[i].Sanctify());
                 }
 
                 Saints = tmp;
@@ -241,9 +239,7 @@ namespace Selbetra.ViewModels
                 // shown.
                 for (var i = 0; i < list.Count && i < NearbyMax; i++)
                 {
-                    var church = (Ecclesia) list[i];
-                    var parsed = church;
-                    tmp.Add(parsed);
+                    tmp.Add(list[i]);
                 }
 
                 Utils.InitRepeaterCollection(tmp);

@@ -172,8 +172,7 @@ namespace Selbetra.ViewModels
                     {
                         return;
                     }
-					var castResult = result.Cast<HolyBase>().ToList();
-                    SetResults(castResult);
+                    SetResults(result.Cast<HolyBase>().ToList());
                 }
                 else
                 {
@@ -182,9 +181,8 @@ namespace Selbetra.ViewModels
                     {
                         return;
                     }
-					var castResult = result.Cast<HolyBase>().ToList();
                     SetResults(
-                        castResult, 
+                        result.Cast<HolyBase>().ToList(),
                         GroupSaintsByLocation(result));
                 }
 
@@ -309,7 +307,6 @@ namespace Selbetra.ViewModels
 
             var lookupList = _unfilteredResults.Where((h) => 
                     ContainsKeyword(h, keyword))
-                    .Select(x => x)
                     .ToList();
 
             if (QueryChurches)

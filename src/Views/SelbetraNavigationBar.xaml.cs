@@ -42,9 +42,7 @@ namespace Selbetra.Views
                 // reports at least one lit candle for this user.
                 if ((string)CandleButton.Image == "candlebadge" && candles.Count != 0)
                 {
-                    var candleVM = new CandleConfirmationViewModel();
-                    var candlePage = new CandleConfirmationPage(candleVM);
-                    await Navigation.PushAsync(candlePage);
+                    await Navigation.PushAsync(new CandleConfirmationPage(new CandleConfirmationViewModel()));
                 }
             }
             catch (Exception e)

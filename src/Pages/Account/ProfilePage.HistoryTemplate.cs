@@ -8,13 +8,11 @@ namespace Selbetra.Pages.Account
     {
         private object LoadDataTemplate()
         {
-            // The duration is given in ticks of 100 ns, so 1,190,000,000 ticks is 119 seconds of
-            // cache life.
             var image = new CachedImage
             {
                 WidthRequest = 56,
                 HeightRequest = 56,
-                CacheDuration = new System.TimeSpan(1190000000),
+                CacheDuration = System.TimeSpan.FromSeconds(119),
                 HorizontalOptions = LayoutOptions.Center,
                 VerticalOptions = LayoutOptions.Center,
                 Aspect = Aspect.AspectFill,
