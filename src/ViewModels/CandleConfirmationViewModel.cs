@@ -13,11 +13,9 @@ namespace Selbetra.ViewModels
 	public class CandleConfirmationViewModel : BaseViewModel
 	{
 		HolyObjectType _displayType;
-		HolyObjectType DisplayType;
 
 		Candela _candle;
 		public List<Candela> candleList;
-		public List<Candela> candleList2;
 		string _titleText;
 		string _contentText;
 		string _imageUrl;
@@ -158,7 +156,7 @@ namespace Selbetra.ViewModels
 							Candle = candle;
 						}
 					}
-					candleList2 = candles;
+					candleList = candles;
 					// Re-applies the texts and image for the loaded candle so the bindings update.
 					SetDisplayType (_displayType);
 				} catch (Exception e) {
