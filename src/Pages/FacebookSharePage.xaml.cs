@@ -40,12 +40,11 @@ namespace Selbetra.Pages
                 return;
 
             // Elements of this search type take their banner image from the saint and their
-            // subtitle from the church's Name, and the church is cast to ChurchSearchOutElement on
-            // the assumption that it comes from the same search.
+            // subtitle from the church's Name, whatever kind of church the candle holds.
             if (ViewModel.Candle.Saint is Models.Out.SaintSearchOutElement)
             {
                 bannerText = ((Models.Out.SaintSearchOutElement)ViewModel.Candle.Saint).Name;
-                bannerSubText = ((Models.Out.ChurchSearchOutElement)ViewModel.Candle.Church).Name;
+                bannerSubText = ViewModel.Candle.Church.Name;
                 bannerBackgroundImageUrl = ((Models.Out.SaintSearchOutElement)ViewModel.Candle.Saint).BannerImage;
             }
             else

@@ -23,6 +23,22 @@ namespace Selbetra.Tests
         }
 
         [Fact]
+        public void A_candle_lit_from_a_favourite_churchs_page_shares_with_that_churchs_name()
+        {
+            var phone = new Phone().SignUp(Phone.NewEmail());
+            phone.Tap("tap: Sé de Lisboa");
+            phone.Tap("[favoritesicon]");
+            phone.Tap("[homeicon]");
+            phone.Tap("[favoritesicon]");
+            phone.Tap("tap: Sé de Lisboa");
+            phone.Tap("LIGHT A CANDLE");
+            phone.Tap("LIGHT [candlecontroliconlarge]");
+            phone.Tap("image: button_facebook");
+            phone.Tap("PARTILHAR NO FACEBOOK");
+            Assert.Contains("| caption=Santo António | description=Sé de Lisboa", phone.Log.ToString());
+        }
+
+        [Fact]
         public void A_saint_page_shows_its_churches_and_a_card_opens_its_own_detail_and_the_candle_button_lights_for_that_pair()
         {
             var phone = new Phone();
