@@ -29,7 +29,7 @@ namespace Selbetra.Models.Objects
 
 		public CandleHistoryOutElement History { get; set; }
 
-		public static List<Candela> listCandle = new List<Candela> (){};
+		public static List<Candela> listCandle = new List<Candela> ();
 
 		public Candela (Sanctus saint, Ecclesia church)
 			: base ()
@@ -60,10 +60,7 @@ namespace Selbetra.Models.Objects
 
 		public string GetResultTextSaint ()
 		{
-			string saintName = string.Empty;
-			saintName = this.Saint.Name;		
-
-			return String.Format (AppResources.DynamicText1 + " {0} " + AppResources.DynamicText2 + " {1}.\n\n" + AppResources.DynamicText3 + "\n{2:f}", saintName, this.Church.Title, RequestDate);
+			return String.Format (AppResources.DynamicText1 + " {0} " + AppResources.DynamicText2 + " {1}.\n\n" + AppResources.DynamicText3 + "\n{2:f}", this.Saint.Name, this.Church.Title, RequestDate);
 		}
 
 		public bool ImageFlag { get; set; }
